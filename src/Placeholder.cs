@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members; only the type itself exists here.
+/// </summary>
+internal class Placeholder {
+}
