@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static string pendingLevel;
 		internal static bool building;
 
-		public static bool QuitRequested { get; internal set; }
+		public static bool QuitRequested { get; set; }
 		/// <summary>Exceptions thrown by scripts; Unity logs them and goes on, and so does this.</summary>
 		public static int Errors { get; private set; }
 
