@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -8,6 +9,7 @@ public class GameTests : GameTest
 	// Where each lane's coin drops, and what each pancake type pays.
 	static readonly float[] coinX = { -1700, -1000, -1400, -2000, -2300, -700 };
 	static readonly int[] coinValue = { 0, 5, 8, 8, 8, 6, 8, 6, 6, 10, 6, 6, 11 };
+	public static IEnumerable<object[]> Lanes() { return Enumerable.Range(0, 6).Select(i => new object[] { i }); }
 
 	[Fact]
 	public void Level_TimerEmptiesAndTheResultOpensAtTimeOut()
@@ -42,12 +44,7 @@ public class GameTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0)]
-	[InlineData(1)]
-	[InlineData(2)]
-	[InlineData(3)]
-	[InlineData(4)]
-	[InlineData(5)]
+	[MemberData(nameof(Lanes))]
 	public void Customer_PatienceStagesThenTimeOutAndANewOrder(int lane)
 	{
 		Play(9);
@@ -167,12 +164,7 @@ public class GameTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0)]
-	[InlineData(1)]
-	[InlineData(2)]
-	[InlineData(3)]
-	[InlineData(4)]
-	[InlineData(5)]
+	[MemberData(nameof(Lanes))]
 	public void Serve_TheCustomerEatsAndACoinDropsOnItsLane(int lane)
 	{
 		Play(9);

@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
 
 	public static class Application
 	{
