@@ -70,7 +70,6 @@ public static class Scenes
 
 		OnFullScreenBannerShowHandler ads = Node("AdHandler").AddComponent<OnFullScreenBannerShowHandler>();
 		ads.PauseObj = Node("PauseObj", null, false);
-		Click(Node("b_resume", ads.PauseObj), () => ads.PauseObj.SetActive(false));
 		Click(Node("banner"), AMEvents.Ad.Banner.Clicked);
 	}
 
