@@ -220,13 +220,13 @@ public class CustomerRequest : MonoBehaviour {
 				} 
 				else
 				{
-					// If type 12 is reached without a pick, the scan restarts from type 2, since i
-					// is incremented after being set to 1.
+					// If type 12 is reached without a pick, the scan restarts from type 1, since i
+					// is incremented after being set to 0.
 					if(i==12)
 					{
 						if(potreb == 0)
 						{
-							i=1;
+							i=0;
 						}
 					}
 				}

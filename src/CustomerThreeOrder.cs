@@ -192,12 +192,11 @@ public class CustomerThreeOrder : MonoBehaviour
                     potCont.GetComponent<potrebControl>().potreb[i] = potCont.GetComponent<potrebControl>().potreb[i] - 1;
                     break;
                 }
-                // Restarting at 1 makes the next pass begin at 2, so dish 1 is not retried on a
-                // wraparound. The list must reach index 12.
+                // Restarting at 0 makes the next pass begin at 1. The list must reach index 12.
                 if (i == 12)
                     if (potreb == 0)
                     {
-                        i = 1;
+                        i = 0;
                     }
             }
             print("potreb 3 = " + potreb);

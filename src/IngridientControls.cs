@@ -69,9 +69,8 @@ public class IngridientControls : MonoBehaviour
 
 	public void pokupka(int index)
 	{
-			// The strict ">" means the coins must exceed the price. Having exactly the price is
-			// not enough.
-			if(PlayerPrefs.GetInt("filochki")>GameObject.Find("IngrigientControls").GetComponent<IngridientControls>().ceni[index])
+			// The coins must reach the price.
+			if(PlayerPrefs.GetInt("filochki")>=GameObject.Find("IngrigientControls").GetComponent<IngridientControls>().ceni[index])
 			{
 					PlayerPrefs.SetInt("filochki",PlayerPrefs.GetInt("filochki")-GameObject.Find("IngrigientControls").GetComponent<IngridientControls>().ceni[index]);
 					// Each purchase adds 10 units and raises the label by 10 to match.

@@ -216,11 +216,11 @@ public class KingCustomer : MonoBehaviour
                     break;
                 }
                 else {
-                    // When the pass reaches 12 with nothing taken, it starts again. i becomes 1
-                    // and the loop's i++ makes it 2, so type 1 is not retried.
+                    // When the pass reaches 12 with nothing taken, it starts again. i becomes 0
+                    // and the loop's i++ makes it 1.
                     if (i == 12 && potreb == 0)
                     {
-                        i = 1;
+                        i = 0;
                     }
                 }
             }

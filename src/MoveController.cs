@@ -40,8 +40,8 @@ public class MoveController : MonoBehaviour {
 	}
 	static void moveAnim(Vector2 movVector2, GameObject panel){
 		// A slide already playing is not restarted. The call returns without effect.
-		if(panel.animation.isPlaying){return;}
-		if(panel.animation.GetClip("moveSide")!=null){panel.animation.RemoveClip("moveSide");}
+		if(panel.GetComponent<Animation>().isPlaying){return;}
+		if(panel.GetComponent<Animation>().GetClip("moveSide")!=null){panel.GetComponent<Animation>().RemoveClip("moveSide");}
 		/***********Получить последнюю позицию*************/		
 		Vector2 currPos = panel.GetComponent<RectTransform>().anchoredPosition;
 		float[] currCoord = new float[2]{currPos.x, currPos.y};
@@ -59,8 +59,8 @@ public class MoveController : MonoBehaviour {
 			clipAnim.SetCurve(string.Empty, typeof(Transform), "localPosition.x", curve[0]);
 			clipAnim.SetCurve(string.Empty, typeof(Transform), "localPosition.y", curve[1]);
 		}
-		panel.animation.AddClip(clipAnim, "moveSide");
-		panel.animation.Play("moveSide");
+		panel.GetComponent<Animation>().AddClip(clipAnim, "moveSide");
+		panel.GetComponent<Animation>().Play("moveSide");
 	}
 	
 }

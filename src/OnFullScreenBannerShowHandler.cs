@@ -8,14 +8,13 @@ public class OnFullScreenBannerShowHandler : MonoBehaviour
 {
     public GameObject PauseObj;
 
-    void Awake()
+    void OnEnable()
     {
         if (PauseObj == null)
         {
             Debug.LogWarning("OnFullScreenBannerShowHandler: PauseObj not set!");
         }
-        // Subscribed in Awake but removed in OnDisable, so after a disable and re-enable the
-        // handler stays detached.
+        // Subscribed on each enable and removed in OnDisable.
         Ad.Interstitial.Impression += onFullScreenBanner;
         Ad.Banner.Click += onFullScreenBanner;
     }

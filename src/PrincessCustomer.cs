@@ -205,11 +205,11 @@ public class PrincessCustomer : MonoBehaviour
                     break;
                 }
                 else {
-                    // The restart sets i to 1, and the loop's increment then resumes the pass at
-                    // type 2.
+                    // The restart sets i to 0, and the loop's increment then resumes the pass at
+                    // type 1.
                     if (i == 12 && potreb == 0)
                     {
-                        i = 1;
+                        i = 0;
                     }
                 }
             }

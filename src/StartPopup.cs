@@ -26,8 +26,8 @@ public class StartPopup : MonoBehaviour
             // Subscribed before SetStatus so that events raised during that call are not missed.
             AMEvents.AMEvents.ChangeStatus += changeStatus;
             AMEvents.AMEvents.EndShowStatus += endShowStatus;
-            AMEvents.AMEvents.SetStatus(statuses, true);
             label.text = statuses[0];
+            AMEvents.AMEvents.SetStatus(statuses, true);
         }
         else {
             gameObject.SetActive(false);
@@ -61,6 +61,12 @@ public class StartPopup : MonoBehaviour
     void DisableSelf()
     {
         gameObject.SetActive(false);
+    }
+
+    void OnDestroy()
+    {
+        AMEvents.AMEvents.ChangeStatus -= changeStatus;
+        AMEvents.AMEvents.EndShowStatus -= endShowStatus;
     }
 
 }

@@ -47,8 +47,11 @@ public class TimeBonusButton : MonoBehaviour {
 		{
 						GameObject.Find("potreb5").GetComponent<p5>().myTime+=10;
 		}
-		// After bobs0 is used, index goes negative and Find returns null on the next click.
-		GameObject.Find("bobs"+index).SetActive(false);
-		index--;
+		// Once bobs0 is hidden, index is negative and there is no icon left to hide.
+		if(index>=0)
+		{
+			GameObject.Find("bobs"+index).SetActive(false);
+			index--;
+		}
 	}
 }

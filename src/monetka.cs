@@ -11,13 +11,12 @@ public class monetka : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The coin lives for myTime seconds and then vanishes uncollected; at exactly 0 it
-		// survives one more frame before the decrement makes it negative.
+		// The coin lives for myTime seconds and then vanishes uncollected.
 		if(myTime >0)
 		{
 			myTime -=Time.deltaTime;
 		}
-		if(myTime <0)
+		if(myTime <=0)
 		{
 			Destroy(gameObject);
 		}

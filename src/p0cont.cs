@@ -32,14 +32,14 @@ public class p0cont : MonoBehaviour {
 		// state 2 waits the same way for the "king" animation before removing the plate.
 		if(state == 1)
 		{
-			if(tarelka.GetComponent<Animation>().animation.isPlaying)
+			if(tarelka.GetComponent<Animation>().isPlaying)
 			{
 				wait = true;
 			}
 		}
 		if(state == 1)
 		{
-			if(!tarelka.GetComponent<Animation>().animation.isPlaying)
+			if(!tarelka.GetComponent<Animation>().isPlaying)
 			{
 				if(wait == true)
 				{

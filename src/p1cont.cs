@@ -39,11 +39,11 @@ public class p1cont : MonoBehaviour
     {
         // state 1 is the plate-moving step. The wait flag makes sure the animation was seen
         // playing before its end is treated as done.
-        if(state == 1 && asas.GetComponent<Animation>().animation.isPlaying){
+        if(state == 1 && asas.GetComponent<Animation>().isPlaying){
             wait = true;
         }
         
-        if(state == 1 && !asas.GetComponent<Animation>().animation.isPlaying && wait){
+        if(state == 1 && !asas.GetComponent<Animation>().isPlaying && wait){
             FeedCustomer();
             wait = false;
         }

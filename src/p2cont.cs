@@ -35,11 +35,11 @@ public class p2cont : MonoBehaviour
     {
         // wait is needed because isPlaying may still be false on the first frame after spawning;
         // eating starts only after playing was seen true and then false.
-        if (state == 1 && (asas.GetComponent<Animation>()).animation.isPlaying)
+        if (state == 1 && asas.GetComponent<Animation>().isPlaying)
         {
             wait = true;
         }
-        if (state == 1 && !(asas.GetComponent<Animation>()).animation.isPlaying && wait)
+        if (state == 1 && !asas.GetComponent<Animation>().isPlaying && wait)
         {
             eat();
             wait = false;

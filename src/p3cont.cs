@@ -33,11 +33,11 @@ public class p3cont : MonoBehaviour
     {
         // wait stops eating from starting before the plate animation has actually been seen to
         // play.
-        if (state == 1 && (asas.GetComponent<Animation>()).animation.isPlaying)
+        if (state == 1 && asas.GetComponent<Animation>().isPlaying)
         {
             wait = true;
         }
-        if (state == 1 && !(asas.GetComponent<Animation>()).animation.isPlaying && wait)
+        if (state == 1 && !asas.GetComponent<Animation>().isPlaying && wait)
         {
             eat();
             wait = false;

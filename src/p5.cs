@@ -199,10 +199,10 @@ public class p5 : MonoBehaviour {
                     potCont.GetComponent<potrebControl>().potreb[i] = potCont.GetComponent<potrebControl>().potreb[i] - 1;
                     break;
                 }
-                // If the pass ends without a choice, i becomes 1 and the loop's i++ restarts the
-                // scan from index 2.
+                // If the pass ends without a choice, i becomes 0 and the loop's i++ restarts the
+                // scan from index 1.
                 if (i == 12 && potreb == 0) {
-                    i = 1;
+                    i = 0;
                 }
             }
             print("potreb 5 = " + potreb);

@@ -82,7 +82,7 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
-	public void Ingredients_GoOnThePlateWhileInStock_BoughtOnlyAboveThePrice()
+	public void Ingredients_GoOnThePlateWhileInStock_BoughtWhenTheCoinsReachThePrice()
 	{
 		Play(1);
 		IngridientControls controls = Find("IngrigientControls").GetComponent<IngridientControls>();
@@ -93,14 +93,14 @@ public class GameTests : GameTest
 		controls.ingri[3] = 0;
 		Do("click add3");
 		Assert.Null(Find("ing1"));
-		PlayerPrefs.SetInt("filochki", 5);
+		PlayerPrefs.SetInt("filochki", 4);
 		Do("click buy2");
 		Assert.Equal(9, controls.ingri[2]);
-		PlayerPrefs.SetInt("filochki", 6);
+		PlayerPrefs.SetInt("filochki", 5);
 		Do("click buy2");
 		Assert.Equal(19, controls.ingri[2]);
 		Assert.Equal("19", Text("Text2"));
-		Assert.Equal("1", Text("filochki"));
+		Assert.Equal("0", Text("filochki"));
 	}
 
 	[Fact]
@@ -207,6 +207,10 @@ public class GameTests : GameTest
 		Assert.InRange(Find("potreb0").GetComponent<CustomerRequest>().myTime, before + 9.9, before + 10);
 		Assert.Null(Find("bobs3"));
 		Assert.NotNull(Find("bobs2"));
+		// A fifth click, with every icon hidden, still adds the time.
+		Do("click b_time", "click b_time", "click b_time", "click b_time");
+		Assert.Null(Find("bobs0"));
+		Assert.InRange(Find("potreb5").GetComponent<p5>().myTime, before + 49.9, before + 50);
 	}
 
 	[Fact]

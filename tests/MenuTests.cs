@@ -156,6 +156,13 @@ public class MenuTests : GameTest
 		Assert.Null(Find("PauseObj"));
 		Do("click banner");
 		Assert.NotNull(Find("PauseObj"));
+		// Still on after the handler's object is turned off and on again.
+		Find("PauseObj").SetActive(false);
+		GameObject handler = Find("AdHandler");
+		handler.SetActive(false);
+		handler.SetActive(true);
+		Do("click banner");
+		Assert.NotNull(Find("PauseObj"));
 	}
 
 	[Fact]

@@ -1,6 +1,7 @@
 // Stand-in for Unity: the part of the engine that runs the scripts. It loads the scenes that the
-// start registers, sends the messages Unity sends (Awake, Start, Update, OnDisable) by name, runs
-// frames, delivers keys and applies Destroy and LoadLevel at the end of the frame.
+// start registers, sends the messages Unity sends (Awake, OnEnable, Start, Update, OnDisable,
+// OnDestroy) by name, runs frames, delivers keys and applies Destroy and LoadLevel at the end of
+// the frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -102,7 +103,7 @@ namespace UnityEngine
 		/// <summary>Runs an action after some seconds of game time, outside any scene.</summary>
 		internal static void After(float seconds, Action action) { invokes.Add(new Timer { action = action, left = seconds }); }
 
-		/// <summary>Sends Awake (once) and OnDisable to the scripts of a tree as its objects turn active or not.</summary>
+		/// <summary>Sends Awake (once), OnEnable, OnDisable and OnDestroy to the scripts of a tree as its objects turn active or not, or are destroyed.</summary>
 		internal static void Refresh(GameObject top)
 		{
 			if (building) return;
@@ -113,11 +114,13 @@ namespace UnityEngine
 				{
 					b.isEnabled = true;
 					if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
+					Call(b, "OnEnable");
 				}
 				else if (!on && b.isEnabled)
 				{
 					b.isEnabled = false;
 					Call(b, "OnDisable");
+					if (b.gameObject.destroyed) Call(b, "OnDestroy");
 				}
 			}
 		}

@@ -101,8 +101,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Animation animation { get { return GetComponent<Animation>(); } }
-
 		/// <summary>The first active object of that name in the scene.</summary>
 		public static GameObject Find(string name)
 		{
@@ -115,7 +113,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public Animation animation { get { return gameObject.animation; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 
