@@ -196,7 +196,7 @@ public class Create : MonoBehaviour
 					}
 					clearIng();
 					MoveController.showMe(tarelka_rand);
-					sound.initiates.play(sound.NOISLY.wrong);
+					sound.instance.play(sound.Effect.wrong);
 			}
 	}
 	/// <summary>

@@ -98,7 +98,7 @@ public class p0cont : MonoBehaviour {
 				cont.GetComponent<allPotrebitelControl>().priority0 = 0;
 				cont.GetComponent<allPotrebitelControl>().tovar0 = 0;
 				MoveController.showMe(a);
-				sound.initiates.play(sound.NOISLY.right);
+				sound.instance.play(sound.Effect.right);
 				state = 1;
 			}
 		}
@@ -162,7 +162,7 @@ public class p0cont : MonoBehaviour {
 	public void Eat()
 	{
 		GameObject.Find("potreb" + 0).GetComponent<Animator>().SetTrigger("index_anim");
-		sound.initiates.play(sound.NOISLY.e2);
+		sound.instance.play(sound.Effect.e2);
 		state = 2;
 	}
 	/// <summary>

@@ -84,7 +84,7 @@ public class p1cont : MonoBehaviour
             cont.GetComponent<allPotrebitelControl>().priority1 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar1 = 0;
             MoveController.showMe(go);
-            sound.initiates.play(sound.NOISLY.right);
+            sound.instance.play(sound.Effect.right);
             state = 1;
         }
 
@@ -125,7 +125,7 @@ public class p1cont : MonoBehaviour
 
     public void FeedCustomer(){
         GameObject.Find("potreb" + 1).GetComponent <Animator>().SetTrigger("index_anim");
-        sound.initiates.play(sound.NOISLY.e2);
+        sound.instance.play(sound.Effect.e2);
         state = 2;
     }
 

@@ -88,7 +88,7 @@ public class p2cont : MonoBehaviour
             cont.GetComponent<allPotrebitelControl>().priority2 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar2 = 0;
             MoveController.showMe(newRowObject);
-            sound.initiates.play(sound.NOISLY.right);
+            sound.instance.play(sound.Effect.right);
             state = 1;
         }
     }
@@ -151,7 +151,7 @@ public class p2cont : MonoBehaviour
     public void eat()
     {
         GameObject.Find("potreb" + 2).GetComponent<Animator>().SetTrigger("index_anim");
-        sound.initiates.play(sound.NOISLY.e2);
+        sound.instance.play(sound.Effect.e2);
         state = 2;
     }
     public void CompleteServing()

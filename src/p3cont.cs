@@ -80,7 +80,7 @@ public class p3cont : MonoBehaviour
             cont.GetComponent<allPotrebitelControl>().priority3 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar3 = 0;
             MoveController.showMe(newRowObject);
-            sound.initiates.play(sound.NOISLY.right);
+            sound.instance.play(sound.Effect.right);
             state = 1;
         }
     }
@@ -142,7 +142,7 @@ public class p3cont : MonoBehaviour
     public void eat()
     {
         GameObject.Find("potreb" + 3).GetComponent<Animator>().SetTrigger("index_anim");
-        sound.initiates.play(sound.NOISLY.e2);
+        sound.instance.play(sound.Effect.e2);
         state = 2;
     }
     public void CompleteServing()

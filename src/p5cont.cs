@@ -81,7 +81,7 @@ public class p5cont : MonoBehaviour {
             cont.GetComponent<allPotrebitelControl>().priority5 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar5 = 0;
             MoveController.showMe(objs);
-            sound.initiates.play(sound.NOISLY.right);
+            sound.instance.play(sound.Effect.right);
             state = 1;
         }
 
@@ -136,7 +136,7 @@ public class p5cont : MonoBehaviour {
     public void eat() {
 
         GameObject.Find("potreb" + (5)).GetComponent<Animator>().SetTrigger("index_anim");
-        sound.initiates.play(sound.NOISLY.e2);
+        sound.instance.play(sound.Effect.e2);
         state = 2;
     }
 

@@ -1,20 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// The scene's one sound player. Each NOISLY value picks the clip at the same index in clips.
+/// The scene's one sound player. Each Effect value picks the clip at the same index in clips.
 /// </summary>
 public class sound : MonoBehaviour {
-	public enum NOISLY { right, wrong, e2 }
-	public static sound initiates;
+	public enum Effect { right, wrong, e2 }
+	public static sound instance;
 	public AudioClip[] clips;
 
 	// Set in Awake, so each loaded scene's player replaces the last one.
 	void Awake () {
-		initiates = this;
+		instance = this;
 	}
 
-	public void play(NOISLY noise)
+	public void play(Effect effect)
 	{
-		GetComponent<AudioSource>().PlayOneShot(clips[(int)noise]);
+		GetComponent<AudioSource>().PlayOneShot(clips[(int)effect]);
 	}
 }
