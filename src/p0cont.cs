@@ -172,8 +172,8 @@ public class p0cont : MonoBehaviour {
 	public void DestroyPlate()
 	{
 		Destroy(tarelka);
-		GameObject game_fil = GameObject.Find("happy");
-		game_fil.GetComponent<Text>().text = (int.Parse(game_fil.GetComponent<Text>().text) + 1).ToString();
+		GameObject happy = GameObject.Find("happy");
+		happy.GetComponent<Text>().text = (int.Parse(happy.GetComponent<Text>().text) + 1).ToString();
 		this.monetka ();
 		check ();
 		// When no orders remain in stock, pot0 is set to 1 on the customer manager.
@@ -194,8 +194,7 @@ public class p0cont : MonoBehaviour {
 	}
 	private void clearIng()                               //Очистка ингредиентов
 	{
-		GameObject p_ = GameObject.Find("IngrigientControls");
-		p_.GetComponent<IngridientControls>().IngredientsAdded = 0;
+		GameObject.Find("IngrigientControls").GetComponent<IngridientControls>().IngredientsAdded = 0;
 		PlayerPrefs.SetInt("i1", 0);
 		PlayerPrefs.SetInt("i2", 0);
 		PlayerPrefs.SetInt("i3", 0);

@@ -14,7 +14,7 @@ public class p1cont : MonoBehaviour
     private int state;
     bool wait ;
     bool wait2;
-    GameObject asas;
+    GameObject tarelka;
     int monet;
     public GameObject monetkaPrefab;
     public GameObject monetkaPull;
@@ -39,11 +39,11 @@ public class p1cont : MonoBehaviour
     {
         // state 1 is the plate-moving step. The wait flag makes sure the animation was seen
         // playing before its end is treated as done.
-        if(state == 1 && asas.GetComponent<Animation>().isPlaying){
+        if(state == 1 && tarelka.GetComponent<Animation>().isPlaying){
             wait = true;
         }
         
-        if(state == 1 && !asas.GetComponent<Animation>().isPlaying && wait){
+        if(state == 1 && !tarelka.GetComponent<Animation>().isPlaying && wait){
             FeedCustomer();
             wait = false;
         }
@@ -69,7 +69,7 @@ public class p1cont : MonoBehaviour
             go.transform.localScale = new Vector3(1, 1, 1);
             go.name = "tarelka" + 1;
             go.GetComponentsInChildren <Image>()[1].overrideSprite = Resources.Load <Sprite> ("Pincake/" + PlayerPrefs.GetInt("t_h").ToString());
-            asas = go;
+            tarelka = go;
             // The coin value must be read before "t_h" is reset below.
             monet = fil();
 
@@ -130,7 +130,7 @@ public class p1cont : MonoBehaviour
     }
 
     public void DestroyPlate(){
-        Destroy(asas);
+        Destroy(tarelka);
 
         GameObject.Find("happy").GetComponent<Text>().text = (int.Parse(GameObject.Find("happy").GetComponent<Text>().text) + 1).ToString();
 

@@ -16,7 +16,7 @@ public class p2cont : MonoBehaviour
     /// </summary>
     int state;// 0-нет тарелки 1-есть тарелка 2-отправка съеденного
     bool wait, wait2;
-    GameObject asas;
+    GameObject tarelka;
     int monet;
     public GameObject monetkaPrefab;
     public GameObject monetkaPull;
@@ -35,11 +35,11 @@ public class p2cont : MonoBehaviour
     {
         // wait is needed because isPlaying may still be false on the first frame after spawning;
         // eating starts only after playing was seen true and then false.
-        if (state == 1 && asas.GetComponent<Animation>().isPlaying)
+        if (state == 1 && tarelka.GetComponent<Animation>().isPlaying)
         {
             wait = true;
         }
-        if (state == 1 && !asas.GetComponent<Animation>().isPlaying && wait)
+        if (state == 1 && !tarelka.GetComponent<Animation>().isPlaying && wait)
         {
             eat();
             wait = false;
@@ -65,15 +65,15 @@ public class p2cont : MonoBehaviour
         // id; 0 means no dish is ready.
         if (PlayerPrefs.GetInt("p2cont") == 1 && PlayerPrefs.GetInt("t_h") > 0)
         {
-            var newRowObject = Instantiate(tarelkaPrefab) as GameObject;
-            newRowObject.GetComponent<RectTransform>().SetParent(BackgroundObject.transform);
-            newRowObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
-            newRowObject.transform.localScale = new Vector3(1, 1, 1);
-            newRowObject.name = "tarelka" + 2;
+            var plate = Instantiate(tarelkaPrefab) as GameObject;
+            plate.GetComponent<RectTransform>().SetParent(BackgroundObject.transform);
+            plate.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
+            plate.transform.localScale = new Vector3(1, 1, 1);
+            plate.name = "tarelka" + 2;
             // Index 1 is the second Image in the prefab hierarchy, so the sprite lands on the
             // plate's dish image; reordering the prefab changes which image gets it.
-            newRowObject.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake/" + PlayerPrefs.GetInt("t_h").ToString());
-            asas = newRowObject;
+            plate.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake/" + PlayerPrefs.GetInt("t_h").ToString());
+            tarelka = plate;
             // Coin value must be read before "t_h" is reset below, or fil would return 0.
             monet = fil();
             for (int i = 0; i < (GameObject.Find("ingPull").transform.childCount); i++)
@@ -87,7 +87,7 @@ public class p2cont : MonoBehaviour
             // an open order.
             cont.GetComponent<allPotrebitelControl>().priority2 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar2 = 0;
-            MoveController.showMe(newRowObject);
+            MoveController.showMe(plate);
             sound.instance.play(sound.Effect.right);
             state = 1;
         }
@@ -156,7 +156,7 @@ public class p2cont : MonoBehaviour
     }
     public void CompleteServing()
     {
-        Destroy(asas);
+        Destroy(tarelka);
         // The "happy" label text must stay a plain integer, since int.Parse throws on anything
         // else.
         GameObject.Find("happy").GetComponent<Text>().text = (int.Parse(GameObject.Find("happy").GetComponent<Text>().text) + 1).ToString();
@@ -173,11 +173,11 @@ public class p2cont : MonoBehaviour
     }
     public void monetka()
     {
-        var newRowObject = Instantiate(monetkaPrefab) as GameObject;
-        newRowObject.GetComponent<RectTransform>().SetParent(monetkaPull.transform);
-        newRowObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1400f, 0f);
-        newRowObject.transform.localScale = new Vector3(1, 1, 1);
-        newRowObject.GetComponent<monetka>().CoinValue = monet;
+        var coin = Instantiate(monetkaPrefab) as GameObject;
+        coin.GetComponent<RectTransform>().SetParent(monetkaPull.transform);
+        coin.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1400f, 0f);
+        coin.transform.localScale = new Vector3(1, 1, 1);
+        coin.GetComponent<monetka>().CoinValue = monet;
     }
     void clearIng()
     {

@@ -14,7 +14,7 @@ public class p3cont : MonoBehaviour
     /// </summary>
     int state;// 0-нет тарелки 1-есть тарелка 2-отправка съеденного
     bool wait, wait2;
-    GameObject asas;
+    GameObject tarelka;
     int monet;
     public GameObject monetkaPrefab;
     public GameObject monetkaPull;
@@ -33,11 +33,11 @@ public class p3cont : MonoBehaviour
     {
         // wait stops eating from starting before the plate animation has actually been seen to
         // play.
-        if (state == 1 && asas.GetComponent<Animation>().isPlaying)
+        if (state == 1 && tarelka.GetComponent<Animation>().isPlaying)
         {
             wait = true;
         }
-        if (state == 1 && !asas.GetComponent<Animation>().isPlaying && wait)
+        if (state == 1 && !tarelka.GetComponent<Animation>().isPlaying && wait)
         {
             eat();
             wait = false;
@@ -61,13 +61,13 @@ public class p3cont : MonoBehaviour
         // The dish is taken only when routed here and "t_h" holds a non-zero dish id.
         if (PlayerPrefs.GetInt("p3cont") == 1 && PlayerPrefs.GetInt("t_h") > 0)
         {
-            var newRowObject = Instantiate(tarelkaPrefab) as GameObject;
-            newRowObject.GetComponent<RectTransform>().SetParent(BackgroundObject.transform);
-            newRowObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
-            newRowObject.transform.localScale = new Vector3(1, 1, 1);
-            newRowObject.name = "tarelka" + 3;
-            newRowObject.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake/" + PlayerPrefs.GetInt("t_h").ToString());
-            asas = newRowObject;
+            var plate = Instantiate(tarelkaPrefab) as GameObject;
+            plate.GetComponent<RectTransform>().SetParent(BackgroundObject.transform);
+            plate.GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, 0f);
+            plate.transform.localScale = new Vector3(1, 1, 1);
+            plate.name = "tarelka" + 3;
+            plate.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake/" + PlayerPrefs.GetInt("t_h").ToString());
+            tarelka = plate;
             // Read the coin value before "t_h" is cleared, or it becomes 0.
             monet = fil();
             for (int i = 0; i < (GameObject.Find("ingPull").transform.childCount); i++)
@@ -79,7 +79,7 @@ public class p3cont : MonoBehaviour
             PlayerPrefs.SetInt("p3cont", 0);
             cont.GetComponent<allPotrebitelControl>().priority3 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar3 = 0;
-            MoveController.showMe(newRowObject);
+            MoveController.showMe(plate);
             sound.instance.play(sound.Effect.right);
             state = 1;
         }
@@ -147,7 +147,7 @@ public class p3cont : MonoBehaviour
     }
     public void CompleteServing()
     {
-        Destroy(asas);
+        Destroy(tarelka);
         // The label must hold a plain integer, since int.Parse throws otherwise.
         GameObject.Find("happy").GetComponent<Text>().text = (int.Parse(GameObject.Find("happy").GetComponent<Text>().text) + 1).ToString();
         monetka();
@@ -162,11 +162,11 @@ public class p3cont : MonoBehaviour
     }
     public void monetka()
     {
-        var newRowObject = Instantiate(monetkaPrefab) as GameObject;
-        newRowObject.GetComponent<RectTransform>().SetParent(monetkaPull.transform);
-        newRowObject.GetComponent<RectTransform>().anchoredPosition = new Vector2(-2000f, 0f);
-        newRowObject.transform.localScale = new Vector3(1, 1, 1);
-        newRowObject.GetComponent<monetka>().CoinValue = monet;
+        var coin = Instantiate(monetkaPrefab) as GameObject;
+        coin.GetComponent<RectTransform>().SetParent(monetkaPull.transform);
+        coin.GetComponent<RectTransform>().anchoredPosition = new Vector2(-2000f, 0f);
+        coin.transform.localScale = new Vector3(1, 1, 1);
+        coin.GetComponent<monetka>().CoinValue = monet;
     }
     void clearIng()
     {

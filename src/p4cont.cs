@@ -14,7 +14,7 @@ public class p4cont : MonoBehaviour {
     bool wait = false;
     bool wait2 = false;
     int monet = 0;
-    GameObject asas = null;
+    GameObject tarelka = null;
     public GameObject monetkaPrefab;
     public GameObject monetkaPull;
 
@@ -37,10 +37,10 @@ public class p4cont : MonoBehaviour {
     void Update() {
         // Waits until the plate animation has been seen playing and then stopped before the eat
         // step.
-        if (state == 1 && asas.GetComponent<Animation>().isPlaying) {
+        if (state == 1 && tarelka.GetComponent<Animation>().isPlaying) {
             wait = true;
         }
-        if (state == 1 && !asas.GetComponent<Animation>().isPlaying && wait == true) {
+        if (state == 1 && !tarelka.GetComponent<Animation>().isPlaying && wait == true) {
             eat();
             wait = false;
         }
@@ -60,13 +60,13 @@ public class p4cont : MonoBehaviour {
         // Both keys are reset to 0 below, so one request spawns exactly one plate.
         if (PlayerPrefs.GetInt("p4cont") == 1 && PlayerPrefs.GetInt("t_h") > 0) {
 
-          GameObject objs = Instantiate(tarelkaPrefab) as GameObject;
-            objs.GetComponent < RectTransform>().SetParent(bg.transform);
-            objs.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
-            objs.transform.localScale = new Vector3(1, 1, 1);
-            objs.name = "tarelka" + (4);
-            objs.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake" + "/" + PlayerPrefs.GetInt("t_h"));
-            asas = objs;
+          GameObject plate = Instantiate(tarelkaPrefab) as GameObject;
+            plate.GetComponent < RectTransform>().SetParent(bg.transform);
+            plate.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+            plate.transform.localScale = new Vector3(1, 1, 1);
+            plate.name = "tarelka" + (4);
+            plate.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake" + "/" + PlayerPrefs.GetInt("t_h"));
+            tarelka = plate;
             // Must run before "t_h" is cleared, since fil() reads it.
             monet = fil();
 
@@ -80,7 +80,7 @@ public class p4cont : MonoBehaviour {
             PlayerPrefs.SetInt("p4cont", 0);
             cont.GetComponent<allPotrebitelControl>().priority4 = 0;
             cont.GetComponent<allPotrebitelControl>().tovar4 = 0;
-            MoveController.showMe(objs);
+            MoveController.showMe(plate);
             sound.instance.play(sound.Effect.right);
             state = 1;
         }
@@ -142,7 +142,7 @@ public class p4cont : MonoBehaviour {
 
     public void FinishCustomer() {
 
-        Destroy(asas);
+        Destroy(tarelka);
         GameObject.Find("happy").GetComponent<Text>().text = (int.Parse(GameObject.Find("happy").GetComponent<Text>().text) + 1).ToString();
         monetka();
         check();
@@ -157,12 +157,12 @@ public class p4cont : MonoBehaviour {
     }
 
     public void monetka() {
-        GameObject objs = Instantiate(monetkaPrefab) as GameObject;
-        objs.GetComponent < RectTransform>().SetParent(monetkaPull.transform);
+        GameObject coin = Instantiate(monetkaPrefab) as GameObject;
+        coin.GetComponent < RectTransform>().SetParent(monetkaPull.transform);
         // Starts the coin far to the left of its pool's anchor.
-        objs.GetComponent<RectTransform>().anchoredPosition = new Vector2(-2300, 0);
-        objs.transform.localScale = new Vector3(1, 1, 1);
-        objs.GetComponent<monetka>().CoinValue = monet;
+        coin.GetComponent<RectTransform>().anchoredPosition = new Vector2(-2300, 0);
+        coin.transform.localScale = new Vector3(1, 1, 1);
+        coin.GetComponent<monetka>().CoinValue = monet;
     }
 
     void clearIng() {
