@@ -50,16 +50,16 @@ public class IngridientControls : MonoBehaviour
 			{
 					Text tex=GameObject.Find("Text"+index).GetComponent<Text>();
 					tex.text=(int.Parse(GameObject.Find("Text"+index).GetComponent<Text>().text)-1).ToString();
-					GameObject newQuest=Instantiate(ingr)as GameObject;
+					GameObject newIngredient=Instantiate(ingr)as GameObject;
 					// The name uses IngredientsAdded before the increment, which gives ing0, ing1,
 					// and so on. Create and cancel find pieces by these names.
-					newQuest.name="ing"+IngredientsAdded;
-					newQuest.GetComponent<ing_info>().ind=index;
-					newQuest.GetComponent<RectTransform>().SetParent(Background.transform);
-					newQuest.GetComponent<RectTransform>().anchoredPosition=new Vector2(UnityEngine.Random.Range(-181,179),UnityEngine.Random.Range(-48,48));
-					newQuest.transform.localScale=new Vector3(1,1,1);
+					newIngredient.name="ing"+IngredientsAdded;
+					newIngredient.GetComponent<ing_info>().ind=index;
+					newIngredient.GetComponent<RectTransform>().SetParent(Background.transform);
+					newIngredient.GetComponent<RectTransform>().anchoredPosition=new Vector2(UnityEngine.Random.Range(-181,179),UnityEngine.Random.Range(-48,48));
+					newIngredient.transform.localScale=new Vector3(1,1,1);
 					IngredientsAdded++;
-					newQuest.GetComponent<Image>().overrideSprite = Resources.Load<Sprite>("Ingridients/"+index);
+					newIngredient.GetComponent<Image>().overrideSprite = Resources.Load<Sprite>("Ingridients/"+index);
 					GameObject.Find("IngrigientControls").GetComponent<IngridientControls>().ingri[index]--;
 					// "iN" counts how many of ingredient N are on the plate. A count of 2 no
 					// longer equals 1, so recipe checks fail.
