@@ -47,7 +47,7 @@ public class GameLevel : MonoBehaviour {
             SecondsLeft = 120f;
             // FillStep is 1/myTime, so the bar empties once over the level. For 120 seconds it is
             // about 0.00833 per second.
-            FillStep = float.Parse((100f / myTime / 100f).ToString());
+            FillStep = (float)(100f / myTime / 100f);
         }
         if (PlayerPrefs.GetInt("current_level") == 4 || PlayerPrefs.GetInt("current_level") == 5 || PlayerPrefs.GetInt("current_level") == 6)
         {
@@ -57,7 +57,7 @@ public class GameLevel : MonoBehaviour {
             Lane3.SetActive(true);
             myTime = 160f;
             SecondsLeft = 160f;
-            FillStep = float.Parse((100f / myTime / 100f).ToString());
+            FillStep = (float)(100f / myTime / 100f);
             if (PlayerPrefs.GetInt("current_level") == 4)
             {
                 GameObject.Find("score").GetComponent<Text>().text = "130";
@@ -80,7 +80,7 @@ public class GameLevel : MonoBehaviour {
             Lane4.SetActive(true);
             myTime = 200f;
             SecondsLeft = 200f;
-            FillStep = float.Parse((100f / myTime / 100f).ToString());
+            FillStep = (float)(100f / myTime / 100f);
             if (PlayerPrefs.GetInt("current_level") == 7)
             {
                 GameObject.Find("score").GetComponent<Text>().text = "175";
@@ -104,14 +104,14 @@ public class GameLevel : MonoBehaviour {
                 GameObject.Find("score").GetComponent<Text>().text = "195";
                 myTime = 240f;
                 SecondsLeft = 240f;
-                FillStep = float.Parse((100f/myTime/100f).ToString());
+                FillStep = (float)(100f/myTime/100f);
             }
             if(PlayerPrefs.GetInt("current_level") == 10)
             {
                 GameObject.Find("score").GetComponent<Text>().text = "9999";
                 myTime = 9999f;
                 SecondsLeft = 9999f;
-                FillStep = float.Parse((100f / myTime / 100f).ToString());
+                FillStep = (float)(100f / myTime / 100f);
             }
         }
     }
@@ -127,7 +127,7 @@ public class GameLevel : MonoBehaviour {
 			}
 			if(myTime>0)
 			{
-					myTime-=Time.deltaTime*1f;
+					myTime-=Time.deltaTime;
 			}
 			// The lose panel is shown on every frame once time falls below zero.
 			if(myTime<0)

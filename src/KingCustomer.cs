@@ -191,7 +191,7 @@ public class KingCustomer : MonoBehaviour
             nn = 0;
         }
         if(n != 0){
-            for (int i = 1; i < (12 + 1); i++){
+            for (int i = 1; i < 13; i++){
                 // With more than one type in stock, each type from 1 to 11 is skipped by a coin
                 // flip. Type 12 and the single-type case are never skipped, so at least one type
                 // can always be taken.

@@ -181,7 +181,7 @@ public class PrincessCustomer : MonoBehaviour
             nn = 0;
         }
         if(n != 0){
-            for (int i = 1; i < (12 + 1); i++){
+            for (int i = 1; i < 13; i++){
                 // Coin-flip skipping applies only to types 1 to 11 and only when more than one
                 // type is in stock, so type 12 is always taken if present.
                 if (n != 1 && i != 12){

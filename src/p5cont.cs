@@ -47,12 +47,12 @@ public class p5cont : MonoBehaviour {
         // Same pattern for the "king" animator state: the customer finishes only after it has
         // played through.
         if (state == 2) {
-            if(GameObject.Find("potreb" + (5)).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("king")) {
+            if(GameObject.Find("potreb" + 5).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("king")) {
                 wait2 = true;
             }
         }
         if(state == 2 && wait2) {
-            if (!GameObject.Find("potreb" + (5)).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("king")) {
+            if (!GameObject.Find("potreb" + 5).GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("king")) {
                 FinishCustomer();
                 wait2 = false;
             }
@@ -64,8 +64,8 @@ public class p5cont : MonoBehaviour {
             plate.GetComponent < RectTransform>().SetParent(bg.transform);
             plate.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
             plate.transform.localScale = new Vector3(1, 1, 1);
-            plate.name = "tarelka" + (5);
-            plate.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake" + "/" + PlayerPrefs.GetInt("t_h"));
+            plate.name = "tarelka" + 5;
+            plate.GetComponentsInChildren<Image>()[1].overrideSprite = Resources.Load<Sprite>("Pincake/" + PlayerPrefs.GetInt("t_h"));
             tarelka = plate;
             // Must run before "t_h" is cleared, since fil() reads it.
             monet = fil();
@@ -135,7 +135,7 @@ public class p5cont : MonoBehaviour {
 
     public void eat() {
 
-        GameObject.Find("potreb" + (5)).GetComponent<Animator>().SetTrigger("index_anim");
+        GameObject.Find("potreb" + 5).GetComponent<Animator>().SetTrigger("index_anim");
         sound.instance.play(sound.Effect.e2);
         state = 2;
     }
